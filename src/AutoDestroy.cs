@@ -10,7 +10,7 @@ float time      = 8.0f;
 public TrailRenderer line;
 float native_width  = 1280.0f;
 float native_height = 800.0f;
-ZombieAI zombieScr;
+Animal_AI zombieScr;
 Animal_AI animalScr;
 GameObject arrow_parent;
 Vector3 point_des;
