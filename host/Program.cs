@@ -138,11 +138,11 @@ public static class Program
         Add<HintManagement>(hint).message = "Drag to look around, press fire to shoot";
         Trigger(hint, 2);
 
-        // In a row about 20 m ahead of the archer, 4 m apart.
+        // In a row about 20 m ahead of the archer, 4 m apart, each a little further than the last.
         var animals = MissionAnimals[PlayerPrefs.GetInt("Value")].Split(',')
             .SelectMany(group => Enumerable.Repeat(Animal(group.Split(' ')[1]), int.Parse(group.Split(' ')[0]))).ToArray();
         for (int i = 0; i < animals.Length; i++)
-            UnityEngine.Object.Instantiate(animals[i], new Vector3((i - (animals.Length - 1) / 2f) * 4, 0, 20), Quaternion.identity);
+            UnityEngine.Object.Instantiate(animals[i], new Vector3((i - (animals.Length - 1) / 2f) * 4, 0, 20 + i * 0.5f), Quaternion.identity);
     }
 
     static GameObject Archer(string name, GameObject follow, GameObject arrow, GameObject blood, out GameObject spawnHit)
