@@ -239,6 +239,10 @@ public class GameControllerAnimal : MonoBehaviour {
             targetAnimalName = "2 RHINOCEROS, 4 STAGS";
             killLoop = 6; diffAnimal = true;
         }
+        else if (missionVal == 18) {
+            targetAnimalName = "4 STAGS";
+            killLoop = 4; diffAnimal = false;
+        }
         else if (missionVal == 19) {
             targetArr[0] = "RABBIT_1_(Clone)";
             targetArr[1] = "RABBIT_1_(Clone)";
