@@ -193,6 +193,7 @@ public class JobTests
         Assert.Equal(0.8f, Time.timeScale);
         Assert.True(c.arrowCam.camera.enabled);
         Assert.False(Archer.cam.camera.enabled);
+        Assert.InRange(Vector3.Distance(c.arrowCam.transform.position, Archer.spawn.arrow.transform.position), 2, 2.5f);
         Assert.Equal(0, c.EnemyVal);
         Run("wait 4");
         Assert.Equal(1, c.EnemyVal);
@@ -257,6 +258,7 @@ public class JobTests
         Mission(1);
         Assert.Contains("Drag to look around", Drawn);
         Run("walk 0 5; wait 2.1");
+        Assert.Empty(Controller.MissionArray[0].GetComponentsInChildren<HintManagement>());
         Assert.Matches("\"Drag to look around.*\" alpha -?0.0", Drawn);
         Run("walk 0 -5; wait 1");
         Assert.Matches("\"Drag to look around.*\" alpha -?0.0", Drawn);

@@ -60,6 +60,7 @@ public class RuleTests
         for (int i = 0; i < 3; i++) c.hitAiName("BOAR_1(Clone)");
         c.ragdoll();
         Run("wait 2");
+        Assert.Equal(0, Count("sound Controller: ArcherHitsound"));
         Assert.Equal(0, Count("ad: ShowVideo"));
         Assert.DoesNotContain("GameoverImgBack", Drawn);
 
