@@ -192,7 +192,7 @@ namespace UnityEngine
     }
 
     public enum KeyCode { Escape = 27 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {

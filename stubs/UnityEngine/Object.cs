@@ -145,7 +145,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public AudioSource audio => GetComponent<AudioSource>();
-        public Camera camera => GetComponent<Camera>();
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         internal virtual Component Copy() => (Component)MemberwiseClone();
     }
