@@ -79,7 +79,7 @@ namespace UnityEngine
             foreach (var r in routines.ToArray())
                 if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
                 else if (time >= r.until && frameCount > r.frame) Step(r);
-            foreach (var a in objects.ToArray().SelectMany(o => o.components.OfType<Animator>()).ToArray()) if (a.Live) a.Step();
+            foreach (var a in Components<Animator>()) if (a.Live) a.Step();
             GUI.drawn.Clear();
             foreach (var b in Live()) if (b.Live) Call(b, "OnGUI");
             Input.Clear();
@@ -93,7 +93,10 @@ namespace UnityEngine
             }
         }
 
-        static MonoBehaviour[] Live() => objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.Live).ToArray();
+        static MonoBehaviour[] Live() => Components<MonoBehaviour>().Where(b => b.Live).ToArray();
+
+        // Every component of type T in the scene, taken before any of them runs.
+        internal static T[] Components<T>() => objects.ToArray().SelectMany(o => o.components.OfType<T>()).ToArray();
 
         static void Kill(Object o)
         {

@@ -47,7 +47,7 @@ namespace UnityEngine
     {
         internal static List<(Collider, Collider)> pairs = new List<(Collider, Collider)>();
 
-        static Collider[] Live() => Engine.objects.ToArray().SelectMany(o => o.components.OfType<Collider>()).Where(c => c.Live).ToArray();
+        static Collider[] Live() => Engine.Components<Collider>().Where(c => c.Live).ToArray();
 
         // The nearest non-trigger collider on the ray that the ray does not start inside.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
