@@ -233,6 +233,7 @@ public class Animal_AI : MonoBehaviour
    {
        for (int i = 0; i < Enemynotmove.Length; i++)
        {
+           if (Enemynotmove[i] != null)
            Enemynotmove[i].SenddeathPosition(gameObject.transform.position);
 
        }

@@ -42,12 +42,14 @@ public class ControlsTutorial : MonoBehaviour {
     }
 
     void OnGUI() {
+        // OnGUI runs for several events a frame; the alpha steps on the repaint alone.
+        bool repaint = Event.current.type == EventType.Repaint;
         if (showMsg) {
-            if (textColor.a <= 1) {
+            if (textColor.a <= 1 && repaint) {
                 // Alpha changes by 0.5 per second, so a full fade takes about 2 s.
                 textColor.a += 0.5f * Time.deltaTime;
             }
-        } else if (textColor.a > 0) {
+        } else if (textColor.a > 0 && repaint) {
             textColor.a -= 0.5f * Time.deltaTime;
         }
             style.normal.textColor = textColor;

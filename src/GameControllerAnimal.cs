@@ -98,7 +98,7 @@ public class GameControllerAnimal : MonoBehaviour {
     void Update() {
         // Escape only toggles pause while no mission, target or loading screen is up, so it cannot
         // unfreeze those screens.
-        if (Input.GetKeyUp(KeyCode.Escape) && !isgameOver && !ismissionComp && !ismissionTarget && !isloading) {
+        if (Input.GetKeyUp(KeyCode.Escape) && !isgameOver && !ismissionComp && !isGameMissionEnd && !ismissionTarget && !isloading) {
             if (!ispause) {
                 ispause = true; ispausebtn = true;
 
@@ -106,9 +106,10 @@ public class GameControllerAnimal : MonoBehaviour {
 
             }
             else {
-                ispause = false; ispausebtn = false;
+                ispause = false; ispausebtn = false; isOver = false;
 
                 Time.timeScale = 1;
+                ControlMoveT();
 
             }
 
@@ -131,7 +132,7 @@ public class GameControllerAnimal : MonoBehaviour {
         }
         if (!isOver) {
             time_t -= Time.deltaTime;
-            durationR = time_t;
+            durationR = Mathf.RoundToInt(time_t);
 
             // Example: time_t 153 gives min = floor(153 / 60) = 2 and secs = 153 % 60 = 33.
             min = Mathf.Floor(durationR / 60);

@@ -702,7 +702,7 @@ public class MainMenu : MonoBehaviour
 				GUI.Label(new Rect(592.5806f,461.05264f,510,600),"25",nameStyle);
 			}
 			// Next is shown on every page except the second. Prev is shown on every page except
-			// the first. Both pages start false in Start, and picking an archer sets FirstPage.
+			// the first. Both pages start false in Start, and picking an archer sets FirstPage and clears SecondPage.
 			if(!SecondPage)
 				if(GUI.Button(new Rect(1168.9497f,400,90,86),string.Empty,Nextbtn))
 				{
@@ -723,22 +723,24 @@ public class MainMenu : MonoBehaviour
 			GUI.DrawTexture(new Rect(354,140,512,107),FrameImg);
 			if(GUI.Button(new Rect(100,200,400, 612),string.Empty,Boy1btn))
 			{
-				PlayerPrefs.SetInt("ArcherVal",2);
+				PlayerPrefs.SetInt("ArcherVal",1);
 				BoyArcher.SetActive(false);
 				GirlArcher.SetActive(false);
 				isArcherSelect=false;
 				isSelectMission=true;
 				// Opens mission select on the first page with 18 slots.
 				FirstPage =true;
+				SecondPage =false;
 			}
 			if(GUI.Button(new Rect(780,200,400, 612),string.Empty,Girl1btn))
 			{
-				PlayerPrefs.SetInt("ArcherVal",1);
+				PlayerPrefs.SetInt("ArcherVal",2);
 				BoyArcher.SetActive(false);
 				GirlArcher.SetActive(false);
 				isArcherSelect=false;
 				isSelectMission=true;
 				FirstPage =true;
+				SecondPage =false;
 			}
 		}
 		if(isSetsensitivity)

@@ -60,7 +60,7 @@ public class MouseLook : MonoBehaviour {
     }
     // Use this for initialization
     void Start() {
-        float senVal = PlayerPrefs.GetFloat("senstivityValue");
+        float senVal = PlayerPrefs.GetFloat("senstivityValue", 1);
         sensitivityX = senVal;
         sensitivityY = senVal;
         if (GetComponent<Rigidbody>())

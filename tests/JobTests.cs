@@ -32,9 +32,13 @@ public class JobTests
     {
         Start(0);
         Run("click 349 748; click 980 500; wait 0.1");
-        Assert.Equal("1", PlayerPrefs.values["ArcherVal"]);
+        Assert.Equal("2", PlayerPrefs.values["ArcherVal"]);
         Assert.Contains("button mission1 ", Drawn);
         Assert.DoesNotContain("Prebtn", Drawn);
+        // Left on page 2, mission select opens on page 1 again.
+        Run("click 1213 443; key Escape; click 349 748; click 300 500; wait 0.1");
+        Assert.Contains("button Nextbtn", Drawn);
+        Assert.DoesNotContain("button mission19 ", Drawn);
     }
 
     [Fact]
@@ -54,7 +58,7 @@ public class JobTests
         Run("click 1077 683; wait 0.1");
         Assert.Equal("17", PlayerPrefs.values["Value"]);
         Assert.Contains("button okBtn", Drawn);
-        Assert.Equal("GirlArcher_S", GameObject.FindWithTag("SensPlayer").name);
+        Assert.Equal("BoyArcher_S", GameObject.FindWithTag("SensPlayer").name);
     }
 
     [Fact]
@@ -140,6 +144,10 @@ public class JobTests
         Run("click 770 450; wait 1");
         Assert.True(c.time_t < left - 0.9f);
         Assert.True(c.MoveControle.active);
+        left = c.time_t;
+        Run("click 1220 154; key Escape; wait 1");
+        Assert.True(c.time_t < left - 0.9f);
+        Assert.True(c.MoveControle.active);
         Run("key Escape; wait 1");
         Assert.Equal(0, Time.timeScale);
         Run("click 520 450");
@@ -170,6 +178,10 @@ public class JobTests
         Assert.Equal(300, Archer.transform.localEulerAngles.x, 2);
         Run("key Escape; drag 10 0");
         Assert.Equal(20, Archer.transform.localEulerAngles.y, 2);
+
+        Start(1, "Value=0");
+        Run("wait 2.6; click 640 565; drag 10 0");
+        Assert.Equal(10, Archer.transform.localEulerAngles.y, 2);
     }
 
     [Fact]

@@ -100,6 +100,7 @@ public class RuleTests
         animals[0].transform.position = new Vector3(0, 0, 50);
         animals[1].transform.position = new Vector3(range - 0.5f, 0, 50);
         animals[2].transform.position = new Vector3(-range - 0.5f, 0, 50);
+        new GameObject("Rock").tag = "enemy";
         animals[0].ArrowHit();
         Assert.True(animals[1].isRun);
         Assert.False(animals[2].isRun);

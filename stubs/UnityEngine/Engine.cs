@@ -188,8 +188,8 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, string> values = new Dictionary<string, string>();
         public static int GetInt(string key) => values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : 0;
-        public static float GetFloat(string key) =>
-            values.TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : 0;
+        public static float GetFloat(string key, float defaultValue = 0) =>
+            values.TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : defaultValue;
         public static void SetInt(string key, int value) => values[key] = value.ToString(CultureInfo.InvariantCulture);
         public static void SetFloat(string key, float value) => values[key] = value.ToString(CultureInfo.InvariantCulture);
     }

@@ -7,6 +7,14 @@ namespace UnityEngine
 {
     public enum TextAnchor { MiddleCenter = 4 }
 
+    // OnGUI runs once a frame here, for the repaint event.
+    public enum EventType { Repaint = 7 }
+    public class Event
+    {
+        public static readonly Event current = new Event();
+        public EventType type => EventType.Repaint;
+    }
+
     public class Texture : Object { }
     public class GUISkin : Object { }
 
