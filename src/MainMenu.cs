@@ -702,7 +702,8 @@ public class MainMenu : MonoBehaviour
 				GUI.Label(new Rect(592.5806f,461.05264f,510,600),"25",nameStyle);
 			}
 			// Next is shown on every page except the second. Prev is shown on every page except
-			// the first. Both pages start false in Start, and picking an archer sets FirstPage and clears SecondPage.
+			// the first. Both pages start false in Start, and picking an archer sets FirstPage
+			// and clears SecondPage.
 			if(!SecondPage)
 				if(GUI.Button(new Rect(1168.9497f,400,90,86),string.Empty,Nextbtn))
 				{
