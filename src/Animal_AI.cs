@@ -94,8 +94,7 @@ public class Animal_AI : MonoBehaviour
        
         isMissionVal = false;
        
-        int yu = Random.Range(0, 2);
-        anim.SetInteger("ActionA", yu);
+        anim.SetInteger("ActionA", Random.Range(0, 2));
         
         run_Stop = false;
     }
@@ -105,8 +104,7 @@ public class Animal_AI : MonoBehaviour
     }
     IEnumerator Soundon()
     { 
-        int sound=Random.Range(8,15);
-        yield return new WaitForSeconds(sound);
+        yield return new WaitForSeconds(Random.Range(8,15));
         if (SoundVal == 0 && !source.isPlaying)
         {
             source.Play();
@@ -119,7 +117,6 @@ public class Animal_AI : MonoBehaviour
     }
     public void ragdoll()
     { 
-      Vector3  posi = player_Control.transform.position; 
     }
     public void FollowEffect()
     {
@@ -162,16 +159,16 @@ public class Animal_AI : MonoBehaviour
           }
       }
       
-      var dist = (player.transform.position - transform.position).magnitude;
+      var playerDist = (player.transform.position - transform.position).magnitude;
 
-        if (dist <= 15.0f)
+        if (playerDist <= 15.0f)
         {
             if (!isRun)
             {
                 StartRun();
             }
         }
-        if (dist <= 5.0f)
+        if (playerDist <= 5.0f)
         {
             if (isNotarcher && !attack)
             {
@@ -219,13 +216,13 @@ public class Animal_AI : MonoBehaviour
     }
    public void EnemynotmoveArray()
    {
-       GameObject[] Enemynotmove1 = GameObject.FindGameObjectsWithTag("enemy");
-       Enemynotmove = new Animal_AI[Enemynotmove1.Length];
-       for (int i = 0; i < Enemynotmove1.Length; i++)
+       GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
+       Enemynotmove = new Animal_AI[enemies.Length];
+       for (int i = 0; i < enemies.Length; i++)
        {
-           if (Enemynotmove1[i].GetComponent<Animal_AI>() != null)
+           if (enemies[i].GetComponent<Animal_AI>() != null)
            {
-               Enemynotmove[i] = Enemynotmove1[i].GetComponent<Animal_AI>();
+               Enemynotmove[i] = enemies[i].GetComponent<Animal_AI>();
            }
        }
    }
@@ -300,9 +297,9 @@ public class Animal_AI : MonoBehaviour
     }
     void RagDollDisable()
     {
-        Collider[] c2 = this.gameObject.GetComponentsInChildren<Collider>();
+        Collider[] colliders = this.gameObject.GetComponentsInChildren<Collider>();
 
-        foreach (Collider col in c2)
+        foreach (Collider col in colliders)
         {
             if (col != null)
             {
@@ -312,9 +309,9 @@ public class Animal_AI : MonoBehaviour
     }
     void RagDollEnable()
     {
-        Collider[] c2 = this.gameObject.GetComponentsInChildren<Collider>();
+        Collider[] colliders = this.gameObject.GetComponentsInChildren<Collider>();
 
-        foreach (Collider col in c2)
+        foreach (Collider col in colliders)
         {
             if (col != null)
             {
