@@ -14,7 +14,7 @@ Animal_AI zombieScr;
 Animal_AI animalScr;
 GameObject arrow_parent;
 Vector3 point_des;
-bool zombie_bool;
+bool flyingToAnimal;
 int hitEnemy;
 public GameControllerAnimal cntrol;
 public GameObject BloodParticle;
@@ -80,15 +80,15 @@ int j = 0;
         {
             if (!colided)
             {
-                base.gameObject.transform.position += base.gameObject.transform.TransformDirection(Vector3.forward) * Time.deltaTime * 10;
+                gameObject.transform.position += gameObject.transform.TransformDirection(Vector3.forward) * Time.deltaTime * 10;
 
 			}
 			else
 			{
 				if(!target_){
-					if(Vector3.Distance(base.gameObject.transform.position, hit.point) > 0.1f)
+					if(Vector3.Distance(gameObject.transform.position, hit.point) > 0.1f)
 					{
-						base.gameObject.transform.position = Vector3.MoveTowards(transform.position, hit.point, Time.deltaTime*25.50f);
+						gameObject.transform.position = Vector3.MoveTowards(transform.position, hit.point, Time.deltaTime*25.50f);
 					}
 					else{
 
@@ -117,7 +117,7 @@ int j = 0;
             
             point_des = hit.point;
             colided = true;
-            zombie_bool =true;
+            flyingToAnimal =true;
 
             animalScr = enemy.GetComponent<Animal_AI>();
 
@@ -129,7 +129,7 @@ int j = 0;
             else
             {
                 cntrol.hitAiName(AIName);
-                zombie_bool = false;
+                flyingToAnimal = false;
                 transform.position = point_des;
                 gameObject.transform.parent = hit.collider.gameObject.transform;
                 hit.collider.gameObject.SendMessageUpwards("RagDollREnable", SendMessageOptions.DontRequireReceiver);
@@ -144,7 +144,7 @@ int j = 0;
                 cntrol.countEnemeyDie();
             }
         }
-        if (zombie_bool)
+        if (flyingToAnimal)
         {
             if (Vector3.Distance(gameObject.transform.position, point_des) > 0.1f)
             {
@@ -154,7 +154,7 @@ int j = 0;
             {
                 cntrol.hitAiName(AIName);
                 cntrol.Camhit();
-                zombie_bool = false;
+                flyingToAnimal = false;
                 Instantiate(BloodParticle, new Vector3(point_des.x, point_des.y-1, point_des.z), Quaternion.identity);
 
                 ischild = true;
