@@ -390,10 +390,10 @@ public class GameControllerAnimal : MonoBehaviour {
                 audio.PlayOneShot(ArcherHitsound, 0.2f);
             ControlMoveF();
             // The 1.5 s gives the hit a moment to play before the game-over screen appears.
-            StartCoroutine(Wait1());
+            StartCoroutine(WaitTimeOver());
         }
     }
-    public IEnumerator Wait1() {
+    public IEnumerator WaitTimeOver() {
         yield return new WaitForSeconds(1.5f);
         timeOVER();
     }
@@ -421,7 +421,7 @@ public class GameControllerAnimal : MonoBehaviour {
 
 
         GUI.DrawTexture(new Rect(20, 26, 255, 80), scoreImg);
-        GUI.Label(new Rect(190.66667f, 56.969696f, 10f, 10f), string.Empty + EnemyVal.ToString() + "/" + killLoop.ToString(), nameStyle);
+        GUI.Label(new Rect(190.66667f, 56.969696f, 10f, 10f), EnemyVal.ToString() + "/" + killLoop.ToString(), nameStyle);
 
 
 
@@ -526,7 +526,7 @@ public class GameControllerAnimal : MonoBehaviour {
         // Drawn after the other overlays so the loading image covers them.
         if (isloading) {
 
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), LoadImgBack);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), LoadImgBack);
 
             GUI.Label(new Rect(384, 355, 512, 128), "L O A D I N G . . .", loadImg);
         }
