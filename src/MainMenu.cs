@@ -237,7 +237,7 @@ public class MainMenu : MonoBehaviour
 		Vector2 ratio = new Vector2(Screen.width / native_width, Screen.height / native_height);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(ratio.x, ratio.y, 1));
 		// Drawn first every frame so that every later texture and button paints over it.
-		GUI.DrawTexture(new Rect(0,0,1280,800),W31);
+		GUI.DrawTexture(new Rect(0,0,native_width,native_height),W31);
 		
 		
 		if(isMainMenu && !issureMsg)
@@ -769,7 +769,7 @@ public class MainMenu : MonoBehaviour
 		if(isloading)
 		{   
 			// Drawn last so that it covers every other screen during the same frame.
-			GUI.DrawTexture(new Rect(0,0,1280,800),LoadImgBack);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),LoadImgBack);
 			GUI.Label(new Rect(384 , 355 , 512 , 128) , "L O A D I N G . . ." , loadImg);
 		}
 	}
@@ -797,9 +797,9 @@ public class MainMenu : MonoBehaviour
 		}
 		// FindGameObjectWithTag returns only active objects. This call therefore has to follow the
 		// SetActive(true) above, or the tagged preview object would not be found.
-		ChechHim();
+		FindSensPlayer();
 	}
-	void ChechHim()
+	void FindSensPlayer()
 	{
 		 snstivity = GameObject.FindGameObjectWithTag("SensPlayer").GetComponent<MouseLook>();
 	}
