@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// One test a job of DESIGN.md, in its order.
+// One test for each thing the game does, from the menu through the missions.
 public class JobTests
 {
     [Fact]

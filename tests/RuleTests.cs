@@ -6,7 +6,7 @@ using static Game;
 // The stand-in's state is static: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules the jobs rest on that the job tests do not already reach.
+// The rules under those that JobTests does not already reach.
 public class RuleTests
 {
     [Fact]
