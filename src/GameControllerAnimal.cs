@@ -139,9 +139,6 @@ public class GameControllerAnimal : MonoBehaviour {
 
             secs = durationR % 60;
 
-            secs = Mathf.RoundToInt(secs);
-            min = Mathf.RoundToInt(min);
-
         }
 
 
